@@ -1,0 +1,45 @@
+// Stand-in for Boo's runtime library (Boo.Lang), which UnityScript's compiled code calls for its
+// late-bound work: done here by reflection on properties and fields, with numeric conversion.
+using System;
+using System.Reflection;
+
+namespace Boo.Lang
+{
+	public sealed class DuckTypedAttribute : Attribute {}
+}
+
+namespace Boo.Lang.Runtime
+{
+	public static class RuntimeServices
+	{
+		const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public;
+
+		public static object SetProperty(object target, string name, object value)
+		{
+			PropertyInfo p = target.GetType().GetProperty(name, Members);
+			if (p != null) p.SetValue(target, Coerce(value, p.PropertyType));
+			else target.GetType().GetField(name, Members).SetValue(target, Coerce(value, target.GetType().GetField(name, Members).FieldType));
+			return value;
+		}
+
+		public static object Invoke(object target, string name, object[] args)
+		{
+			return target.GetType().InvokeMember(name, BindingFlags.InvokeMethod | Members, null, target, args);
+		}
+
+		public static object Coerce(object value, Type toType)
+		{
+			if (value == null || toType.IsInstanceOfType(value)) return value;
+			return toType.IsEnum ? Enum.ToObject(toType, value) : Convert.ChangeType(value, toType);
+		}
+
+		public static bool ToBool(object value)
+		{
+			if (value == null) return false;
+			if (value is bool) return (bool)value;
+			if (value is string) return ((string)value).Length != 0;
+			if (value is IConvertible) return Convert.ToDouble(value) != 0;
+			return true;
+		}
+	}
+}
