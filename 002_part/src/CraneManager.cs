@@ -126,9 +126,14 @@ public class CraneManager : MonoBehaviour
 	{
 		_craneLock = aLock;
 		// Axes are reset so a held stick does not carry over the lock change; lockRigidbody goes
-		// to every script on this object, and SendMessage logs an error when none handles it.
+		// to every script on this object, and this class's own lockRigidbody locks the frame.
 		InputBroker.ResetInputAxes();
 		SendMessage("lockRigidbody", aLock);
+	}
+
+	public virtual void lockRigidbody(bool aLock)
+	{
+		frame_RB.isKinematic = aLock;
 	}
 
 	//
@@ -138,7 +143,7 @@ public class CraneManager : MonoBehaviour
 	{
 		float fw = 0 - Input.GetAxis("Forward Backward");
 		float lr = Input.GetAxis("Left Right");
-		string PROP_NAME = ("pivot drive");
+		string PROP_NAME = ("PhysicsJointDriver");
 		int leftWheelsForcedInput = 0;
 		int rightWheelsForcedInput = 0;
 		if (fw != 0 || lr != 0)
@@ -152,7 +157,7 @@ public class CraneManager : MonoBehaviour
 		SendMessage("TrackInput", new UnityScript.Lang.Array(new object[2]{leftWheelsForcedInput, rightWheelsForcedInput}));
 		GameObject pivot1 = GameObject.Find("physics_track_wheel_1");
 		// Wheels 1 and 2 take the left value and 3 and 4 the right; the drive script is looked up
-		// by the name "pivot drive".
+		// by its class name, PhysicsJointDriver.
 		Runtime.RuntimeServices.SetProperty((object)pivot1.GetComponent(PROP_NAME), "forcedInput", (object)leftWheelsForcedInput);
 		// Continuous dynamic detection is applied to each wheel again every frame.
 		Runtime.RuntimeServices.SetProperty((object)pivot1.GetComponent(typeof(Rigidbody)), "collisionDetectionMode", CollisionDetectionMode.ContinuousDynamic);

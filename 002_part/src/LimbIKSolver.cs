@@ -38,8 +38,8 @@ public class LimbIKSolver : MonoBehaviour
 	{
 		pivot_T = (Transform)pivot_GO.GetComponent(typeof(Transform));
 		link_T = (Transform)link_GO.GetComponent(typeof(Transform));
-		PivotArmLength = link_T.position.magnitude;
-		LinkArmLength = link_EndEffector.position.magnitude;
+		PivotArmLength = link_T.localPosition.magnitude;
+		LinkArmLength = link_EndEffector.localPosition.magnitude;
 	}
 
 	public virtual void Update()

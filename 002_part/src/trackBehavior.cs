@@ -98,15 +98,15 @@ public class trackBehavior : MonoBehaviour
 		//compute the position to reach.
 		travel +=System.Convert.ToSingle(aDeltaDistance); //make it cumulative
 		// For example, unitValue 0.2, padCount 40 and travel 1.3 give base 6 and offset 0.5.
-		// Travel -1.3 gives base 34 and offset 0.5.
+		// Travel -1.3 gives base 33 and offset 0.5: location padCount + d.
 		deltaLocation = travel/unitValue;//how many pts this change amounts to
 		
 		baseLocation= (int)(Mathf.Abs(deltaLocation) % padCount);  //the actual location
 		remainingLocationOffset = deltaLocation % padCount - Mathf.Sign(deltaLocation)*baseLocation; //how far we are toward the next point
 		if (!(deltaLocation>=0)) {
-			// When the remainder is zero this yields padCount itself, which the modulo in
-			// computeCurrentLocationPosition wraps back to 0.
-			baseLocation = padCount - baseLocation;
+			// One vertex back, with the offset counted from it: when the remainder is zero the
+			// offset is 1, which lands on the vertex itself.
+			baseLocation = padCount - baseLocation - 1;
 			remainingLocationOffset = 1 + remainingLocationOffset;
 		}
 		//update positions
