@@ -17,8 +17,9 @@ namespace Boo.Lang.Runtime
 		public static object SetProperty(object target, string name, object value)
 		{
 			PropertyInfo p = target.GetType().GetProperty(name, Members);
+			FieldInfo f = p == null ? target.GetType().GetField(name, Members) : null;
 			if (p != null) p.SetValue(target, Coerce(value, p.PropertyType));
-			else target.GetType().GetField(name, Members).SetValue(target, Coerce(value, target.GetType().GetField(name, Members).FieldType));
+			else f.SetValue(target, Coerce(value, f.FieldType));
 			return value;
 		}
 
