@@ -80,15 +80,18 @@ public class TrackTests
 
 public class ArmTests
 {
-	[Fact]
-	public void TheIKPutsTheEndEffectorOnTheTargetForAPivotAwayFromTheOrigin()
+	/// <summary>
+	/// A pivot at (5, 0, 0) with two arms of 2 along z, its IK aimed at a target at the given
+	/// place, after one frame; answers the end effector.
+	/// </summary>
+	static Transform SolveFor(Vector3 targetPosition)
 	{
 		Scene.Reset();
 		GameObject pivot = new GameObject("pivot");
 		pivot.transform.position = new Vector3(5, 0, 0);
 		GameObject link = Scene.Part("link", pivot.transform, new Vector3(0, 0, 2));
 		Transform tip = Scene.Part("tip", link.transform, new Vector3(0, 0, 2)).transform;
-		Transform target = Scene.Part("target", null, new Vector3(5, 1, 3)).transform;
+		Transform target = Scene.Part("target", null, targetPosition).transform;
 		Scene.Add<LimbIKSolver>("arm", s =>
 		{
 			s.pivot_GO = pivot;
@@ -97,7 +100,22 @@ public class ArmTests
 			s.targetTransform = target;
 		});
 		EngineHost.Frame(0.02f);
-		Assert.True((tip.position - target.position).magnitude < 1e-3f, tip.position + " misses " + target.position);
+		return tip;
+	}
+
+	[Fact]
+	public void TheIKPutsTheEndEffectorOnTheTargetForAPivotAwayFromTheOrigin()
+	{
+		Vector3 target = new Vector3(5, 1, 3);
+		Transform tip = SolveFor(target);
+		Assert.True((tip.position - target).magnitude < 1e-3f, tip.position + " misses " + target);
+	}
+
+	[Fact]
+	public void ATargetOutOfReachStretchesTheArmStraightTowardIt()
+	{
+		Transform tip = SolveFor(new Vector3(5, 6, 8));
+		Assert.True((tip.position - new Vector3(5, 2.4f, 3.2f)).magnitude < 1e-3f, tip.position + " is not stretched toward (5, 6, 8)");
 	}
 
 	[Fact]

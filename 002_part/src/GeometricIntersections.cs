@@ -19,9 +19,10 @@ public class jf_geometricIntersections {
 		float radiusA = System.Convert.ToSingle(rA), radiusB = System.Convert.ToSingle(rB); 	// Circle radii.
 		float dx = circle1.x - circle0.x, dy = circle1.y - circle0.y; 	// Difference in position.
 		float dSQ = Mathf.Pow(dx, 2) + Mathf.Pow(dy, 2); 	// Squared distance.
-		// Real only when |rA - rB| <= d <= rA + rB; otherwise the product is negative and every
-		// point comes out NaN, as also happens with coincident centres where dSQ is 0.
-		float a = Mathf.Sqrt((Mathf.Pow((radiusB + radiusA), 2) - dSQ) * (dSQ - Mathf.Pow((radiusA - radiusB), 2)));	//Intersection values.
+		// Real only when |rA - rB| <= d <= rA + rB; otherwise the product is negative and is taken
+		// as 0, so both points lie on the line through the centres. Coincident centres, where dSQ
+		// is 0, still give NaN.
+		float a = Mathf.Sqrt(Mathf.Max(0, (Mathf.Pow((radiusB + radiusA), 2) - dSQ) * (dSQ - Mathf.Pow((radiusA - radiusB), 2))));	//Intersection values.
 		
 		// First intersection.
 		float circle0InterX1 = 0.5f * (circle1.x + circle0.x) + (0.5f * (circle1.x - circle0.x) * (Mathf.Pow(radiusA, 2) - Mathf.Pow(radiusB, 2))) / dSQ + 0.5f * (circle1.y - circle0.y) * a / dSQ;
