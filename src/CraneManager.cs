@@ -33,12 +33,12 @@ public class CraneManager : MonoBehaviour
 		// GameObject.Find returns null for a missing name, so every object named here must exist
 		// in the scene or Awake throws.
 		GameObject frame_GO = GameObject.Find("physics_frame_tracks");
-		frame_RB = (Rigidbody)Runtime.RuntimeServices.Coerce(this.buildRB(frame_GO, typeof(BoxCollider)), typeof(Rigidbody));
-		Runtime.RuntimeServices.SetProperty(((Component)frame_RB).GetComponent(typeof(BoxCollider)), "material", excavatorMaterial);
+		frame_RB = (Rigidbody)this.buildRB(frame_GO, typeof(BoxCollider));
+		Runtime.RuntimeServices.SetProperty(frame_RB.GetComponent(typeof(BoxCollider)), "material", excavatorMaterial);
 		frame_RB.isKinematic = false;
 		// The frame is 500 times heavier than each arm part, 50 against 0.1.
-		frame_RB.mass = (float)50;
-		frame_RB.angularDrag = (float)0;
+		frame_RB.mass = 50;
+		frame_RB.angularDrag = 0;
 		frame_RB.interpolation = RigidbodyInterpolation.Interpolate;
 		GameObject body_GO = GameObject.Find("physics_body");
 		object rb = this.buildRB(body_GO, typeof(MeshCollider));
@@ -141,7 +141,7 @@ public class CraneManager : MonoBehaviour
 	//
 	public virtual void Update()
 	{
-		float fw = 0 - Input.GetAxis("Forward Backward");
+		float fw = -Input.GetAxis("Forward Backward");
 		float lr = Input.GetAxis("Left Right");
 		string PROP_NAME = ("PhysicsJointDriver");
 		int leftWheelsForcedInput = 0;

@@ -45,14 +45,14 @@ public class LimbIKSolver : MonoBehaviour
 	public virtual void Update()
 	{
 		localTargetPosition = pivot_T.InverseTransformPoint(targetTransform.position);
-		Vector2 pivot = new Vector2((float)0, (float)0);
+		Vector2 pivot = new Vector2(0, 0);
 		// Solves in the pivot's local plane, with z as the 2D x and y as y.
 		Vector2 target = new Vector2(localTargetPosition.z, localTargetPosition.y);
-		intersections = (Vector2[])(object)jf_geometricIntersections.CircleCircleIntersection(pivot, PivotArmLength, target, LinkArmLength).ToBuiltin(typeof(Vector2));
+		intersections = (Vector2[])jf_geometricIntersections.CircleCircleIntersection(pivot, PivotArmLength, target, LinkArmLength).ToBuiltin(typeof(Vector2));
 		// The elbow lies where circles of the two arm lengths, around pivot and target, meet;
 		// index 1 needs two points in the result.
 		Vector2 intersection = intersections[((!preferSecondIntersectionSolution)?0:1)];
-		pivotInternalTargetPosition = new Vector3((float)0, intersection.y, intersection.x);
+		pivotInternalTargetPosition = new Vector3(0, intersection.y, intersection.x);
 		pivot_T.LookAt(pivot_T.TransformPoint(pivotInternalTargetPosition), pivot_T.up);
 		link_T.LookAt(targetTransform.position, link_T.up);
 	}

@@ -10,11 +10,11 @@ public class MouseOrbit : MonoBehaviour
 {
 	public Transform target;
 
-	public float distance = (float)10;
+	public float distance = 10;
 
-	public float xSpeed = (float)250;
+	public float xSpeed = 250;
 
-	public float ySpeed = (float)120;
+	public float ySpeed = 120;
 
 	public int scrollSpeed = 2;
 
@@ -35,31 +35,31 @@ public class MouseOrbit : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Vector3 angles = ((Component)this).transform.eulerAngles;
+		Vector3 angles = transform.eulerAngles;
 		x = angles.y;
 		y = angles.x;
-		if ((UnityEngine.Object)((Component)this).rigidbody)
+		if (rigidbody)
 		{
-			((Component)this).rigidbody.freezeRotation = true;
+			rigidbody.freezeRotation = true;
 		}
 	}
 
 	public virtual void LateUpdate()
 	{
-		if ((UnityEngine.Object)target)
+		if (target)
 		{
 			// Turn is per frame and not scaled by frame time; full input with xSpeed 250 turns 5
 			// degrees a frame.
-			x += InputBroker.viewX * xSpeed * (float)0.02;
-			y -= InputBroker.viewY * ySpeed * (float)0.02;
-			distance = Mathf.Clamp(distance - Input.GetAxis("Scrollwheel") * (float)scrollSpeed, (float)distanceMinLimit, (float)distanceMaxLimit);
+			x += InputBroker.viewX * xSpeed * 0.02f;
+			y -= InputBroker.viewY * ySpeed * 0.02f;
+			distance = Mathf.Clamp(distance - Input.GetAxis("Scrollwheel") * scrollSpeed, distanceMinLimit, distanceMaxLimit);
 			y = ClampAngle(y, yMinLimit, yMaxLimit);
-			Quaternion rotation = Quaternion.Euler(y, x, (float)0);
+			Quaternion rotation = Quaternion.Euler(y, x, 0);
 			// The camera sits distance units behind the target along its own view direction, so it
 			// faces the target.
-			Vector3 position = rotation * new Vector3((float)0, (float)0, 0 - distance) + target.position;
-			((Component)this).transform.rotation = rotation;
-			((Component)this).transform.position = position;
+			Vector3 position = rotation * new Vector3(0, 0, -distance) + target.position;
+			transform.rotation = rotation;
+			transform.position = position;
 		}
 	}
 
@@ -69,11 +69,11 @@ public class MouseOrbit : MonoBehaviour
 		// default limits.
 		if (!(angle >= -360))
 		{
-			angle += (float)360;
+			angle += 360;
 		}
-		if (!(angle <= (float)360))
+		if (!(angle <= 360))
 		{
-			angle -= (float)360;
+			angle -= 360;
 		}
 		return Mathf.Clamp(angle, min, max);
 	}

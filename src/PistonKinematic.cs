@@ -9,7 +9,7 @@ public class PistonKinematic : MonoBehaviour
 	/// <summary>
 	/// Runs after Update and animation, so each part aims at the other's final position.
 	/// </summary>
-	public virtual new void LateUpdate()
+	public virtual void LateUpdate()
 	{
 		modelA_T.LookAt(modelB_T.position, modelA_T.up);
 		modelB_T.LookAt(modelA_T.position, modelB_T.up);

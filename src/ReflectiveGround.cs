@@ -12,23 +12,23 @@ public class ReflectiveGround : MonoBehaviour
 		textureSize = 1024;
 	}
 
-	public virtual new void Start()
+	public virtual void Start()
 	{
-		GameObject floorMesh = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Plane);
+		GameObject floorMesh = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		floorMesh.transform.parent = transform;
 		floorMesh.renderer.material = mat1;
-		object floorReflection = (object)floorMesh.AddComponent("MirrorReflection");
+		object floorReflection = floorMesh.AddComponent("MirrorReflection");
 		// The component and its field are looked up by name at runtime, so renaming either is not
 		// caught when compiling.
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(floorReflection, "m_TextureSize", textureSize);
-		GameObject floorMesh2 = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Plane);
+		GameObject floorMesh2 = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		floorMesh2.transform.parent = transform;
 		Vector3 tempPos = floorMesh2.transform.position;
 		// A default plane is 10 units wide, so world x = 10 puts this plane edge to edge with the
 		// first.
-		floorMesh2.transform.position = tempPos = new Vector3((float)(10), (float)tempPos.y, (float)tempPos.z);
+		floorMesh2.transform.position = new Vector3(10, tempPos.y, tempPos.z);
 		floorMesh2.renderer.material = mat2;
-		object floorReflection2 = (object)floorMesh2.AddComponent("MirrorReflection");
+		object floorReflection2 = floorMesh2.AddComponent("MirrorReflection");
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(floorReflection2, "m_TextureSize", textureSize);
 	}
 

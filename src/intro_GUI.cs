@@ -38,7 +38,7 @@ public class intro_GUI : MonoBehaviour
 		// platforms keep the project default.
 		if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WindowsWebPlayer)
 		{
-			Physics.solverIterationCount = (int)20;
+			Physics.solverIterationCount = 20;
 		}
 	}
 
@@ -48,52 +48,52 @@ public class intro_GUI : MonoBehaviour
 		// Once a load has begun nothing is drawn, so Start cannot be pressed twice.
 		if (_loadingIgnited)
 			return;
-		_LoaderWindowRect = new Rect((float)(Screen.width / 2 - 150), (float)(Screen.height / 2 - 250), (float)300, (float)340);
-		GUI.Window((int)0, _LoaderWindowRect, (GUI.WindowFunction)((int windowID) =>
+		_LoaderWindowRect = new Rect(Screen.width / 2 - 150, Screen.height / 2 - 250, 300, 340);
+		GUI.Window(0, _LoaderWindowRect, (int windowID) =>
 		{
 			this.doLoaderWindow();
-		}), languageManager.translate("Excavator Simulation"), GUI.skin.GetStyle("window"));
+		}, languageManager.translate("Excavator Simulation"), GUI.skin.GetStyle("window"));
 		if (_readyToStart)
 		{
 			// Time.time counts from launch, so the slide ends half a second after launch; slower
 			// streaming shows the window at its end. On an 800 px screen it moves from y 350 to
 			// 390.
-			int StartSubWindowRectY = (int)Mathf.Lerp((float)(Screen.height / 2 + _subWindowHeightStart), (float)(Screen.height / 2 + _subWindowHeightEnd), (float)(2 * Time.time));
-			_StartSubWindowRect = new Rect((float)(Screen.width / 2 - 100), (float)StartSubWindowRectY, (float)200, (float)150);
-			GUI.Window((int)1, _StartSubWindowRect, (GUI.WindowFunction)((int windowID) =>
+			int StartSubWindowRectY = (int)Mathf.Lerp(Screen.height / 2 + _subWindowHeightStart, Screen.height / 2 + _subWindowHeightEnd, 2 * Time.time);
+			_StartSubWindowRect = new Rect(Screen.width / 2 - 100, StartSubWindowRectY, 200, 150);
+			GUI.Window(1, _StartSubWindowRect, (int windowID) =>
 			{
 				this.doStartSubWindow();
-			}), string.Empty, GUI.skin.GetStyle("window"));
+			}, string.Empty, GUI.skin.GetStyle("window"));
 		}
 		if (_showJoystickInfo)
 		{
-			_joystickLeftWindowRect = new Rect((float)(Screen.width / 2 + 125), (float)(Screen.height / 2 - 174), (float)300, (float)250);
-			GUI.Window((int)2, _joystickLeftWindowRect, (GUI.WindowFunction)((int windowID) =>
+			_joystickLeftWindowRect = new Rect(Screen.width / 2 + 125, Screen.height / 2 - 174, 300, 250);
+			GUI.Window(2, _joystickLeftWindowRect, (int windowID) =>
 			{
 				this.doJoystickSubWindow();
-			}), string.Empty, GUI.skin.GetStyle("windowBlank"));
+			}, string.Empty, GUI.skin.GetStyle("windowBlank"));
 		}
 		// The gamepad window starts at width/2 + 125 and the loader ends at width/2 + 150; the 25
 		// px overlap stays under window 0.
-		GUI.BringWindowToFront((int)0);
+		GUI.BringWindowToFront(0);
 	}
 
 	public virtual void doJoystickSubWindow()
 	{
-		GUILayout.BeginVertical((GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.BeginVertical();
 		string[] joystickNames = Input.GetJoystickNames();
 		int length = joystickNames.Length;
 		if (length == 0)
 		{
-			GUILayout.Label(languageManager.translate("__WebPlayerNoJoystick__"), (GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.Label(languageManager.translate("__WebPlayerNoJoystick__"));
 			if (Application.platform == RuntimePlatform.WindowsWebPlayer)
 			{
-				GUILayout.Label(languageManager.translate("__WindowsWebPlayerNoJoystick__"), (GUILayoutOption[])new GUILayoutOption[0]);
+				GUILayout.Label(languageManager.translate("__WindowsWebPlayerNoJoystick__"));
 			}
 			GUILayout.FlexibleSpace();
-			GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button(languageManager.translate("Download the standalone version"), (GUILayoutOption[])new GUILayoutOption[0]))
+			if (GUILayout.Button(languageManager.translate("Download the standalone version")))
 			{
 				// The web player opens the page through browser script in a new window; other
 				// builds hand the address to the system browser.
@@ -111,32 +111,32 @@ public class intro_GUI : MonoBehaviour
 		}
 		else
 		{
-			GUILayout.Label(string.Format(languageManager.translate("You currently have {0} joystick(s) plugged"), length), (GUILayoutOption[])new GUILayoutOption[0]);
-			joystickListScrollPosition = GUILayout.BeginScrollView(joystickListScrollPosition, (GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.Label(string.Format(languageManager.translate("You currently have {0} joystick(s) plugged"), length));
+			joystickListScrollPosition = GUILayout.BeginScrollView(joystickListScrollPosition);
 			for (int i = 0; i < length; i++)
 			{
-				GUILayout.BeginVertical(GUI.skin.GetStyle("Box"), (GUILayoutOption[])new GUILayoutOption[0]);
+				GUILayout.BeginVertical(GUI.skin.GetStyle("Box"));
 				// Any name ending with the supported pad's name is shown in green as ready; other
 				// pads are only listed.
 				if (joystickNames[i].EndsWith("Logitech Dual Action"))
 				{
-					GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
+					GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
-					GUILayout.Label(joystickNames[i], (GUILayoutOption[])new GUILayoutOption[0]);
+					GUILayout.Label(joystickNames[i]);
 					GUILayout.FlexibleSpace();
 					GUILayout.EndHorizontal();
 					Color oldColor = GUI.contentColor;
 					GUI.contentColor = Color.green;
-					GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
+					GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
-					GUILayout.Label(languageManager.translate("!!Ready to Use!!"), (GUILayoutOption[])new GUILayoutOption[0]);
+					GUILayout.Label(languageManager.translate("!!Ready to Use!!"));
 					GUILayout.FlexibleSpace();
 					GUILayout.EndHorizontal();
 					GUI.contentColor = oldColor;
 				}
 				else
 				{
-					GUILayout.Label(joystickNames[i], (GUILayoutOption[])new GUILayoutOption[0]);
+					GUILayout.Label(joystickNames[i]);
 				}
 				GUILayout.EndVertical();
 			}
@@ -147,11 +147,11 @@ public class intro_GUI : MonoBehaviour
 
 	public virtual void doStartSubWindow()
 	{
-		GUILayout.BeginVertical((GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.Space((float)50);
+		GUILayout.BeginVertical();
+		GUILayout.Space(50);
 		string startButtonText;
-		float minAlpha = (float)0.6;
-		float maxAlpha = (float)1;
+		float minAlpha = 0.6f;
+		float maxAlpha = 1;
 		float duration = 1f;
 		// Alpha runs from 0.6 to 1 and back over 2 s, and is reset to 1 after the button.
 		float val01 = Mathf.PingPong(Time.time, duration);
@@ -164,9 +164,9 @@ public class intro_GUI : MonoBehaviour
 		{
 			startButtonText = startButtonText + ("  [" + autoStartCountDownSecs + "]");
 		}
-		GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		if (GUILayout.Button(startButtonText, GUI.skin.GetStyle("button_green"), (GUILayoutOption)GUILayout.Width((float)130)))
+		if (GUILayout.Button(startButtonText, GUI.skin.GetStyle("button_green"), GUILayout.Width(130)))
 		{
 			_loadingIgnited = true;
 			Application.LoadLevel(1);
@@ -197,9 +197,9 @@ public class intro_GUI : MonoBehaviour
 
 	public virtual void doLoaderWindow()
 	{
-		GUILayout.BeginVertical((GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.Label(languageManager.translate("Loading Content"), (GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.Space((float)8);
+		GUILayout.BeginVertical();
+		GUILayout.Label(languageManager.translate("Loading Content"));
+		GUILayout.Space(8);
 		if (Application.GetStreamProgressForLevel(1) == 1)
 		{
 			// True only on the first frame scene 1 is fully streamed, so the countdown is started
@@ -213,27 +213,27 @@ public class intro_GUI : MonoBehaviour
 					this.InvokeRepeating("Countdown", 1f, 1f);
 				}
 			}
-			GUILayout.Label(string.Format(languageManager.translate("{0} ready!"), languageManager.translate("training_area")), (GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.Label(string.Format(languageManager.translate("{0} ready!"), languageManager.translate("training_area")));
 		}
 		else
-			GUILayout.Label(string.Format(languageManager.translate("Loading {0}"), languageManager.translate("training_area")), (GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.Label(string.Format(languageManager.translate("Loading {0}"), languageManager.translate("training_area")));
 		this.progressBar(Application.GetStreamProgressForLevel(1));
 		if (Application.GetStreamProgressForLevel(2) == 1)
-			GUILayout.Label(string.Format(languageManager.translate("{0} ready!"), languageManager.translate("terrain")), (GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.Label(string.Format(languageManager.translate("{0} ready!"), languageManager.translate("terrain")));
 		else
-			GUILayout.Label(string.Format(languageManager.translate("Loading {0}"), languageManager.translate("terrain")), (GUILayoutOption[])new GUILayoutOption[0]);
+			GUILayout.Label(string.Format(languageManager.translate("Loading {0}"), languageManager.translate("terrain")));
 		this.progressBar(Application.GetStreamProgressForLevel(2));
-		GUILayout.Space((float)16);
-		GUILayout.BeginVertical(GUI.skin.GetStyle("Box"), (GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.Label(this.logitechGamePadTexture, (GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.BeginVertical((GUILayoutOption[])new GUILayoutOption[0]);
-		GUILayout.Label(languageManager.translate("This simulation is pre configured to work with a 'logitech gamepad'."), (GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.Space(16);
+		GUILayout.BeginVertical(GUI.skin.GetStyle("Box"));
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(this.logitechGamePadTexture);
+		GUILayout.BeginVertical();
+		GUILayout.Label(languageManager.translate("This simulation is pre configured to work with a 'logitech gamepad'."));
 		GUILayout.EndVertical();
 		GUILayout.EndHorizontal();
-		GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		if (GUILayout.Button(languageManager.translate("More infos"), (GUILayoutOption[])new GUILayoutOption[0]))
+		if (GUILayout.Button(languageManager.translate("More infos")))
 		{
 			this.CancelInvoke("Countdown");
 			autoStartCountDownSecs = 0;
@@ -247,12 +247,12 @@ public class intro_GUI : MonoBehaviour
 
 	public virtual void progressBar(float val)
 	{
-		GUILayout.Box(string.Empty, GUI.skin.GetStyle("horizontalslider"), (GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.Box(string.Empty, GUI.skin.GetStyle("horizontalslider"));
 		Rect barRect = GUILayoutUtility.GetLastRect();
 		// The 7 px minimum keeps the bar visible at zero; on a 280 px track, 0.5 gives 140 px and
 		// 0 gives 7 px.
-		barRect.width = Mathf.Clamp(val * barRect.width, (float)7, barRect.width);
-		float minAlpha = (float)0.5;
+		barRect.width = Mathf.Clamp(val * barRect.width, 7, barRect.width);
+		float minAlpha = 0.5f;
 		float duration = 0.5f;
 		// Doubled time over a 0.5 range swings alpha between 0.5 and 1 twice a second.
 		float val01 = Mathf.PingPong(2 * Time.time, duration);

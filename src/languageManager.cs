@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Holds one string table per language and the current language index. All of them are static, so
 /// any script can call translate. Index 0 is English, 1 French and 2 Russian. langList, flagList,
@@ -232,9 +231,9 @@ public class languageManager : MonoBehaviour
     /// </summary>
     public static  string translate(string aString)
     {
-        if (RuntimeServices.ToBool(((Hashtable)langList[currentID]).ContainsKey(aString)))
+        if (((Hashtable)langList[currentID]).ContainsKey(aString))
         {
-            return (string) RuntimeServices.Coerce(((Hashtable)langList[currentID])[aString], typeof(string));
+            return (string)((Hashtable)langList[currentID])[aString];
         }
         else
         {
@@ -254,7 +253,7 @@ public class languageManager : MonoBehaviour
     {
         // Shows the current language's flag as a 64 by 64 button placed 74 px from the right and
         // 90 px from the bottom. That leaves 10 px to the right edge and 26 px to the bottom edge.
-        if (RuntimeServices.ToBool(GUI.Button(new Rect(Screen.width - 74, Screen.height - 90, 64, 64), (Texture)flagList[currentID], GUI.skin.GetStyle(""))))
+        if (GUI.Button(new Rect(Screen.width - 74, Screen.height - 90, 64, 64), (Texture)flagList[currentID], GUI.skin.GetStyle("")))
         {
             toggle();
         }

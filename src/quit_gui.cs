@@ -10,17 +10,17 @@ public class quit_gui : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = help_gui.CurrentGUISkin;
-		GUILayout.BeginArea(new Rect((float)(Screen.width - 100), (float)10, (float)90, (float)20));
-		GUILayout.BeginHorizontal((GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.BeginArea(new Rect(Screen.width - 100, 10, 90, 20));
+		GUILayout.BeginHorizontal();
 		GUILayout.FlexibleSpace();
-		GUILayout.BeginVertical((GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.BeginVertical();
 		GUILayout.FlexibleSpace();
-		GUILayout.Label(languageManager.translate("Quit"), (GUILayoutOption[])new GUILayoutOption[0]);
+		GUILayout.Label(languageManager.translate("Quit"));
 		GUILayout.FlexibleSpace();
 		GUILayout.EndVertical();
 		// The toggle is drawn as on every frame; a click returns false for that frame only, which
 		// quits. Application.Quit is ignored in the editor.
-		if (!GUILayout.Toggle(true, string.Empty, (GUILayoutOption[])new GUILayoutOption[0]))
+		if (!GUILayout.Toggle(true, string.Empty))
 		{
 			print("quit");
 			Application.Quit();

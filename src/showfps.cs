@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Measures frame rate over half-second windows of real time. It raises FPSTOOLOW once the rate
 /// stays at or below 10 for five windows in a row.
@@ -112,7 +111,7 @@ public class showfps : MonoBehaviour
             // Set after the icon, so the icon uses the skin in place when OnGUI starts and the
             // Help button uses help_gui's skin.
             GUI.skin = help_gui.CurrentGUISkin;
-            if (RuntimeServices.ToBool(GUI.Button(new Rect(20, Screen.height - 93, 100, 30), languageManager.translate("Help"))))
+            if (GUI.Button(new Rect(20, Screen.height - 93, 100, 30), languageManager.translate("Help")))
             {
                 help_gui.showFrameRateIssue();
             }

@@ -148,7 +148,7 @@ public class trackBehavior : MonoBehaviour
 		if (location==0){
 			location= padCount; //wrap around the point array size (check with the mesh generation)
 		}
-		location = (int)(Mathf.Max( 1f, (float)Mathf.Abs(location) ) % padCount);
+		location = (int)(Mathf.Max( 1f, Mathf.Abs(location) ) % padCount);
 		
 		if(Mathf.Sign(location) == 0 ){
 			location = padCount - location ;

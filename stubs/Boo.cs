@@ -33,14 +33,5 @@ namespace Boo.Lang.Runtime
 			if (value == null || toType.IsInstanceOfType(value)) return value;
 			return toType.IsEnum ? Enum.ToObject(toType, value) : Convert.ChangeType(value, toType);
 		}
-
-		public static bool ToBool(object value)
-		{
-			if (value == null) return false;
-			if (value is bool) return (bool)value;
-			if (value is string) return ((string)value).Length != 0;
-			if (value is IConvertible) return Convert.ToDouble(value) != 0;
-			return true;
-		}
 	}
 }
