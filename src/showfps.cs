@@ -49,7 +49,7 @@ public class showfps : MonoBehaviour
                 // hand.
                 GameObject go = new GameObject("FPS Display", new Type[]{typeof(GUIText)});
                 go.hideFlags = HideFlags.HideAndDontSave;
-                go.transform.position = new Vector3(0, 0, 0);
+                go.transform.position = Vector3.zero;
                 gui = go.guiText;
                 gui.pixelOffset = new Vector2(42, 60);
             }

@@ -82,7 +82,7 @@ public class trackBehavior : MonoBehaviour
 			// Quaternion.Angle is unsigned, so the direction comes only from trackInputSign. The
 			// arc length is radians times radius: 90° on a radius of 0.5 gives 0.785.
 			float angleDifference = Quaternion.Angle (lastRotation, wheel_T.localRotation);
-			float trackDelta = trackInputSign * angleDifference * (Mathf.PI/180.0f) * wheelRadius;
+			float trackDelta = trackInputSign * angleDifference * Mathf.Deg2Rad * wheelRadius;
 			//ajout si la sens de route est inversé
 			if (inverseDirection) trackDelta = -trackDelta;
 			translateTrack(trackDelta);
@@ -187,7 +187,7 @@ public class trackBehavior : MonoBehaviour
 			t.parent = myTransform;
 			
 			//set the transform : translation + orientation
-			t.localScale = new Vector3(1, 1, 1);
+			t.localScale = Vector3.one;
 			t.localPosition = path_vertices[i];
 			Vector3 angles = t.localEulerAngles;
 			angles.x = 270;
