@@ -24,9 +24,6 @@ public class languageManager : MonoBehaviour
     /// </summary>
     public static int currentID;
     
-	public languageManager() {}
-    static languageManager() {}
-    
 	/// <summary>
 	/// Rebuilds every table from scratch. translate and OnGUI work only after this Awake has run,
 	/// because until then langList is null.

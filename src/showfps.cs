@@ -18,8 +18,6 @@ public class showfps : MonoBehaviour
     public static  bool FPSTOOLOW;
     private bool showWarning;
     
-	static showfps() {}
-	
 	public virtual void Start()
     {
         // Uses real time rather than game time, so pausing or scaling time does not distort the
